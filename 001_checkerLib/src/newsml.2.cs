@@ -185,8 +185,6 @@ namespace checkerLib
 				return false;
 			
 			ArrayList topicset = (ArrayList)topicSets[aI.Index];
-			 
-			catalogInfo c = (catalogInfo)catalogs[aI.Index];
 
 			// The || binds looser than &&, so xml:lang qualifies on any element.
 			if( aI.Element == "Language" && aI.Attribute == "FormalName" || aI.Attribute == "xml:lang" )

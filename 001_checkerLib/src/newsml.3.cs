@@ -543,7 +543,9 @@ namespace checkerLib
 						insertAttri( doc, n, "eindex",  msgStr01);
 						return;
 					}
-					else
+					// A local "#Duid" pointer was checked in this document above; the others name
+					// the file to look in.
+					else if( attriValue.IndexOf("#") > 0 )
 					{
 						
 						if( attriValue.IndexOf(".")== 0 ) // relative path

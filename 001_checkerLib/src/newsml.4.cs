@@ -22,7 +22,7 @@ namespace checkerLib
 			int sel = 0;
 			for( int i = 0; i<files.Length; i++ )
 			{
-				string str = files[i].Replace("profile\\","");
+				string str = Path.GetFileName(files[i]);
 				int stLen = str.Length;
 				string newFile = str.Remove(stLen-4,4);
 				comb.Items.Add(newFile );

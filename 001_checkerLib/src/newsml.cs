@@ -358,7 +358,7 @@ namespace checkerLib
 		{
 			char[] token = {'/'};
 
-			currentpath = currentpath.Replace("file:///","");
+			currentpath = currentpath.Replace("file:///", Path.DirectorySeparatorChar == '/' ? "/" : "");
 			// NewsML urns are resolved through catalogs, not paths, so an empty string is
 			// returned.
 			if( newpath.IndexOf("urn:newsml:") == 0 )
@@ -436,8 +436,8 @@ namespace checkerLib
 			}
 			else
 			{
-				// Non-urn hrefs are returned unchanged if remote, or lower-cased if they exist as
-				// local files.
+				// Non-urn hrefs are returned unchanged if remote; a local file is returned
+				// lower-cased if it exists so, else as written.
 				string h = href.ToLower();
 				if( h.IndexOf("http") == 0 )
 					return href;
@@ -446,6 +446,8 @@ namespace checkerLib
 
 				if( File.Exists( h ) )
 					return h;
+				if( File.Exists( href ) )
+					return href;
 
 				return "";
 			}

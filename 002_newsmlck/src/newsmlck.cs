@@ -11,7 +11,7 @@ using System.Runtime.InteropServices;
 using checkerLib;
 
 namespace newsmlck{
-    public class newsmlck : System.Windows.Forms.Form {
+    public partial class newsmlck : System.Windows.Forms.Form {
         private System.Windows.Forms.Button ok;
         private System.Windows.Forms.Button openFile;
         private System.Windows.Forms.TextBox url;
@@ -818,7 +818,6 @@ namespace newsmlck{
             }
         }
         private void ok_clicked(){
-            bool flag=false;
             DateTime dt=DateTime.Now;
             // The run is refused past this fixed moment: the user gets a message and only the open
             // button is re-enabled.
@@ -828,147 +827,154 @@ namespace newsmlck{
                 openFile.Enabled=true;
             }
             else {
-                csv.Enabled=false;
-                newsml.resultItem item=new newsml.resultItem();
-                item.Message="Starting ...";
-                item.Path=url.Text;
-                item.Error=100;
-                newsml.addViewItem(item,lv);
-                lv.Refresh();
-                try{
-                Cursor.Current=Cursors.WaitCursor;
+                checkDocument();
+            }
+        }
+        /// <summary>
+        /// The check itself, behind the expiry check of ok_clicked.
+        /// </summary>
+        private void checkDocument(){
+            bool flag=false;
+            csv.Enabled=false;
+            newsml.resultItem item=new newsml.resultItem();
+            item.Message="Starting ...";
+            item.Path=url.Text;
+            item.Error=100;
+            newsml.addViewItem(item,lv);
+            lv.Refresh();
+            try{
+            Cursor.Current=Cursors.WaitCursor;
 
-                actionInfo.Clear();
-                string[] path=url.Text.Split('\\');
+            actionInfo.Clear();
+            string[] path=url.Text.Split('\\');
 
-                flag=ValidateDocument(url.Text);
-                lv.Refresh();
+            flag=ValidateDocument(url.Text);
+            lv.Refresh();
 
-                // topicSets and hrefTopicSets hold the loaded topic lists. Action entries refer to
-                // them by position, so entries are only ever appended.
-                ArrayList topicSets=new ArrayList();    // Define topicset
-                ArrayList hrefTopicSets=new ArrayList();
-                
-                ArrayList Catalogs=new ArrayList();     // catalog information
-                // load default catalogs
-                if (Catalogs.Count==0){
-                    newsml.readDefCatalog(Catalogs);
-                    defaultTopicsetNumber=Catalogs.Count;
-                    flag= storeTopics(topicSets, hrefTopicSets, Catalogs, "topicsets/010/topicset.iso-language.xml",0);
-                    flag= storeTopics(topicSets, hrefTopicSets, Catalogs, "topicsets/010/topicset.iso-country.xml",0);
-                }
+            // topicSets and hrefTopicSets hold the loaded topic lists. Action entries refer to
+            // them by position, so entries are only ever appended.
+            ArrayList topicSets=new ArrayList();    // Define topicset
+            ArrayList hrefTopicSets=new ArrayList();
+            
+            ArrayList Catalogs=new ArrayList();     // catalog information
+            // load default catalogs
+            if (Catalogs.Count==0){
+                newsml.readDefCatalog(Catalogs);
+                defaultTopicsetNumber=Catalogs.Count;
+                flag= storeTopics(topicSets, hrefTopicSets, Catalogs, "topicsets/010/topicset.iso-language.xml",0);
+                flag= storeTopics(topicSets, hrefTopicSets, Catalogs, "topicsets/010/topicset.iso-country.xml",0);
+            }
 
-                XmlDocument doc=new XmlDocument();
-                // External resolution is off, so the DOCTYPE is not fetched. Whitespace is kept so
-                // that line numbers in the saved copies still match the source.
-                doc.XmlResolver=null; 
-                doc.PreserveWhitespace=true;
-                doc.Load(url.Text);
-                newsml.InitialFlags(doc, profs);
+            XmlDocument doc=new XmlDocument();
+            // External resolution is off, so the DOCTYPE is not fetched. Whitespace is kept so
+            // that line numbers in the saved copies still match the source.
+            doc.XmlResolver=null; 
+            doc.PreserveWhitespace=true;
+            doc.Load(url.Text);
+            newsml.InitialFlags(doc, profs);
 
-                // Catalogs referenced by Href are added before inline ones, so their cindex values
-                // come first.
-                flag=setHrefCatalogs(doc,Catalogs);
+            // Catalogs referenced by Href are added before inline ones, so their cindex values
+            // come first.
+            flag=setHrefCatalogs(doc,Catalogs);
 
-                XmlNodeList nodes;
-                string xpath;
-                // set topicset catalogs    
-                xpath="//Catalog/Resource";
-                nodes=doc.SelectNodes(xpath);
+            XmlNodeList nodes;
+            string xpath;
+            // set topicset catalogs    
+            xpath="//Catalog/Resource";
+            nodes=doc.SelectNodes(xpath);
 
-                flag=setCatalogs(doc,nodes,Catalogs,"",-1);
+            flag=setCatalogs(doc,nodes,Catalogs,"",-1);
 
-                // The catalog list must be complete before this runs, because it fills gaps in one
-                // entry from the others.
-                FillInUrnsAndUrls(Catalogs,defaultTopicsetNumber);
+            // The catalog list must be complete before this runs, because it fills gaps in one
+            // entry from the others.
+            FillInUrnsAndUrls(Catalogs,defaultTopicsetNumber);
 
-                flag=setActionInfo(topicSets,hrefTopicSets,Catalogs,doc);
+            flag=setActionInfo(topicSets,hrefTopicSets,Catalogs,doc);
 
-                flag=Vocabulary(topicSets,hrefTopicSets,Catalogs,doc,"Vocabulary");
-                flag=Vocabulary(topicSets,hrefTopicSets,Catalogs,doc,"AllowedValues");
+            flag=Vocabulary(topicSets,hrefTopicSets,Catalogs,doc,"Vocabulary");
+            flag=Vocabulary(topicSets,hrefTopicSets,Catalogs,doc,"AllowedValues");
 
-                ArrayList newsmlErrors=new ArrayList();
-                ArrayList newsmlWarnings=new ArrayList();
-                ArrayList newsmlOks=new ArrayList();
+            ArrayList newsmlErrors=new ArrayList();
+            ArrayList newsmlWarnings=new ArrayList();
+            ArrayList newsmlOks=new ArrayList();
 
-                //  Internal checking code
-                //  set negative aindex
-                negaAIndex(doc);
+            //  Internal checking code
+            //  set negative aindex
+            negaAIndex(doc);
 
-                //  Check if Euids are unique within a given type of element
-                IsEuidUnique(doc);
+            //  Check if Euids are unique within a given type of element
+            IsEuidUnique(doc);
 
-                //  Check if language format follows RFC3066
-                if (profs.LanguageRFC3066)
-                    IsValidLangFormat(doc,Catalogs,topicSets,actionInfo,profs);
+            //  Check if language format follows RFC3066
+            if (profs.LanguageRFC3066)
+                IsValidLangFormat(doc,Catalogs,topicSets,actionInfo,profs);
 
-                //  Option check goes here
-                newsml.OptionCheck oD=new checkerLib.newsml.OptionCheck();
-                oD.OptionCheckings(doc, Catalogs, actionInfo, profs, defaultTopicsetNumber,
-                                url.Text);
+            //  Option check goes here
+            newsml.OptionCheck oD=new checkerLib.newsml.OptionCheck();
+            oD.OptionCheckings(doc, Catalogs, actionInfo, profs, defaultTopicsetNumber,
+                            url.Text);
 
-                //  clear eindex with empty string
-                emptyIndex(doc,actionInfo);
+            //  clear eindex with empty string
+            emptyIndex(doc,actionInfo);
 
-                // Line numbers are attached only after every aindex has been written. Running this
-                // earlier would leave later entries without a line.
-                flag=lineInfo(actionInfo, doc);
+            // Line numbers are attached only after every aindex has been written. Running this
+            // earlier would leave later entries without a line.
+            flag=lineInfo(actionInfo, doc);
 
-                // This saved copy is what a clicked result row is looked up in, so it has to be
-                // written after all annotation.
-                XMLSpyFilename=newsml.pathFinder(doc.BaseURI,"xmlspy~tmp.xml");
-                doc.Save(XMLSpyFilename);
+            // This saved copy is what a clicked result row is looked up in, so it has to be
+            // written after all annotation.
+            XMLSpyFilename=newsml.pathFinder(doc.BaseURI,"xmlspy~tmp.xml");
+            doc.Save(XMLSpyFilename);
 
-                //  Error list
-                //  Second round checking
+            //  Error list
+            //  Second round checking
 
-                nodes=doc.SelectNodes("//@aindex/..");
-                // Second pass: each annotated element is checked once, against all the indexes in
-                // its aindex. If the profile turns off resolution for FormalName and Notation,
-                // elements whose first index is -1 are skipped.
-                foreach (XmlNode n in nodes){
-                    string ind=newsml.attriValue(n,"aindex","");
-                    string[] aIndex=ind.Split(',');
-                    int tmp=Convert.ToInt16(aIndex[0].ToString(),10);
-                    if (profs.ResolutionForFormalNameAndNotation)
+            nodes=doc.SelectNodes("//@aindex/..");
+            // Second pass: each annotated element is checked once, against all the indexes in
+            // its aindex. If the profile turns off resolution for FormalName and Notation,
+            // elements whose first index is -1 are skipped.
+            foreach (XmlNode n in nodes){
+                string ind=newsml.attriValue(n,"aindex","");
+                string[] aIndex=ind.Split(',');
+                int tmp=Convert.ToInt16(aIndex[0].ToString(),10);
+                if (profs.ResolutionForFormalNameAndNotation)
+                    newsml.actionCheck(topicSets,hrefTopicSets,Catalogs,actionInfo,newsmlOks,newsmlWarnings,newsmlErrors,aIndex);
+                else {
+                    if (tmp>-1)
                         newsml.actionCheck(topicSets,hrefTopicSets,Catalogs,actionInfo,newsmlOks,newsmlWarnings,newsmlErrors,aIndex);
-                    else {
-                        if (tmp>-1)
-                            newsml.actionCheck(topicSets,hrefTopicSets,Catalogs,actionInfo,newsmlOks,newsmlWarnings,newsmlErrors,aIndex);
-                    }
                 }
+            }
 
-                okCount=newsmlOks.Count;
-                errorCount=newsmlErrors.Count;
-                warningCount=newsmlWarnings.Count;
-                // Rows are shown as errors, then warnings, then a blank line only if either was
-                // present, then the passing items.
-                for (int i=0;i<newsmlErrors.Count;i++)
-                    newsml.addViewItem((newsml.resultItem)newsmlErrors[i],lv);
-                for (int i=0;i<newsmlWarnings.Count;i++)
-                    newsml.addViewItem((newsml.resultItem)newsmlWarnings[i],lv);
-                if (newsmlErrors.Count>0 || newsmlWarnings.Count>0)
-                    newsml.emptyLine(lv);
-                for (int i=0;i<newsmlOks.Count;i++)
-                    newsml.addViewItem((newsml.resultItem)newsmlOks[i],lv);
+            okCount=newsmlOks.Count;
+            errorCount=newsmlErrors.Count;
+            warningCount=newsmlWarnings.Count;
+            // Rows are shown as errors, then warnings, then a blank line only if either was
+            // present, then the passing items.
+            for (int i=0;i<newsmlErrors.Count;i++)
+                newsml.addViewItem((newsml.resultItem)newsmlErrors[i],lv);
+            for (int i=0;i<newsmlWarnings.Count;i++)
+                newsml.addViewItem((newsml.resultItem)newsmlWarnings[i],lv);
+            if (newsmlErrors.Count>0 || newsmlWarnings.Count>0)
+                newsml.emptyLine(lv);
+            for (int i=0;i<newsmlOks.Count;i++)
+                newsml.addViewItem((newsml.resultItem)newsmlOks[i],lv);
 
-                item=new newsml.resultItem();
-                item.Message="Completed";
-                item.Error=100;
+            item=new newsml.resultItem();
+            item.Message="Completed";
+            item.Error=100;
 
-                newsml.addViewItem(item,lv);
+            newsml.addViewItem(item,lv);
 
-                csv.Enabled=true;
-                ok.Enabled=true;
+            csv.Enabled=true;
+            ok.Enabled=true;
+            openFile.Enabled=true;
+            }
+            catch (Exception ex) {
+                MessageBox.Show("An error has occurred!\r\n\r\n" + ex.Message);
+            }
+            finally {
+                Cursor.Current = this.Cursor;
                 openFile.Enabled=true;
-                }
-                catch (Exception ex) {
-                    MessageBox.Show("An error has occurred!\r\n\r\n" + ex.Message);
-                }
-                finally {
-                    Cursor.Current = this.Cursor;
-                    openFile.Enabled=true;
-                }
             }
         }
         /// <summary>
@@ -1483,7 +1489,6 @@ namespace newsmlck{
             XmlSchemaCollection xsc=new XmlSchemaCollection();
 
             XmlTextReader tmpVReader=new XmlTextReader(filename);
-            tmpVReader.XmlResolver=null;
             XmlValidatingReader vReader=new XmlValidatingReader(tmpVReader);
 
             if (version10.Checked) tmpSchema="schemas/NewsML_1.0.xsd";
@@ -1502,6 +1507,7 @@ namespace newsmlck{
                     tmpSchema2=validationVersion(filename);
 
                 vReader.ValidationType=ValidationType.DTD;
+                vReader.XmlResolver=new XmlUrlResolver();
             }
             else{
                 vReader.ValidationType=ValidationType.Schema;
@@ -2013,7 +2019,7 @@ namespace newsmlck{
         }
         /// <summary>
         /// Saves the chosen profile name only if a Profile key already exists, then reloads the
-        /// settings from profile\&lt;name&gt;.xml.
+        /// settings from profile/&lt;name&gt;.xml.
         /// </summary>
         private void updateProfile(string profile){
             string UserConfigFilename=newsml.exeLocationPath("user.config");
@@ -2026,7 +2032,7 @@ namespace newsmlck{
                 el.Attributes["value"].Value=profile;
                 doc.Save(UserConfigFilename);
             }
-            string profileFilename=newsml.exeLocationPath(@"profile\"+profile+".xml");
+            string profileFilename=newsml.exeLocationPath("profile/"+profile+".xml");
             newsml.readProfile(ref profs, profileFilename);
         }
         /// <summary>
@@ -2040,10 +2046,10 @@ namespace newsmlck{
             public bool flag=true;
             public void ValidationCallBack(object sender, ValidationEventArgs args){
                 // On the first callback the source file is scanned once for DataContent line
-                // ranges. SourceUri is turned into a local path by stripping the file scheme.
+                // ranges. SourceUri is turned into a local path.
                 if (flag){
                     string fn=args.Exception.SourceUri;
-                    fn=fn.Replace("file:///","");
+                    fn=new Uri(fn).LocalPath;
                     dataContentLineInfo(fn);
                     flag=false;
                 }
@@ -2056,10 +2062,10 @@ namespace newsmlck{
                 }
                 newsml.schemaErrors exceptions=new newsml.schemaErrors();
                 exceptions.Line=args.Exception.LineNumber.ToString();
-                // Cuts the message just before its "file:" part, so only the text of the problem
-                // is listed.
+                // Cuts the message just before its "file:" part, if it has one, so only the text
+                // of the problem is listed.
                 int i2=args.Message.IndexOf("file:");
-                exceptions.Message=args.Exception.Message.Substring(0,i2);
+                exceptions.Message=i2>=0 ? args.Exception.Message.Substring(0,i2) : args.Exception.Message;
                 errors.Add(exceptions);
                 success=false;
                 }

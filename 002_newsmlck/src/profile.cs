@@ -538,7 +538,7 @@ namespace newsmlck {
 
 			// The file is named after the profile, under a "profile" folder beside the executable.
 			// A name containing path characters therefore changes where the file goes.
-			string savePath = checkerLib.newsml.exeLocationPath("profile\\" + profileName + ".xml");
+			string savePath = checkerLib.newsml.exeLocationPath("profile/" + profileName + ".xml");
 			// start building profile
 			StreamWriter writeProfile = new StreamWriter(savePath);
 
@@ -595,7 +595,7 @@ namespace newsmlck {
 
 		private void delete_Click(object sender, System.EventArgs e) {
 			if(MessageBox.Show("Do you want to delete '" + this.profile_name.Text + "' profile?", "Delete", MessageBoxButtons.OKCancel) == DialogResult.OK) {
-				string delPath = checkerLib.newsml.exeLocationPath("profile\\" + this.profile_name.Text + ".xml");
+				string delPath = checkerLib.newsml.exeLocationPath("profile/" + this.profile_name.Text + ".xml");
 				File.Delete(delPath);
 			}
 			// Runs whether or not the user confirmed, so a cancelled delete still reports a change

@@ -1,0 +1,98 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>Checking a NewsML document (job 2) and saving the results as CSV (job 3).</summary>
+public class CheckTests {
+    [Fact]
+    public void CheckListsErrorsWarningsAndOksWithTheirLinesAndCounts() {
+        var form = Ui.Start("normal");
+        string dir = Ui.Folder(), file = Path.Combine(dir, "job.xml");
+        string[] rows = Ui.Check(form, file);
+        Assert.Contains("aindex=", File.ReadAllText(Path.Combine(dir, "xmlspy~tmp.xml")));
+        form.Close();
+
+        Assert.Equal("Error||Validation with 'NewsML_1.2.xsd' was unsuccessful", rows[1]);
+        Assert.StartsWith("Error|24|", rows[2]);
+        Assert.Contains("'Bogus'", rows[2]);
+        Assert.Equal(new[] {
+            "Error|31|<Language> FormalName and Scheme not found in TopicSet|FormalName|xx",
+            "Error|33|Euid value is duplicated within same parent element.|Euid|text",
+            "Error|36|Euid value is duplicated within same parent element.|Euid|text",
+            "Warning|18|No matching default vocabulary for FormalName.|FormalName|News",
+            "Warning|21|No matching default vocabulary for FormalName.|FormalName|Usable",
+            "Warning|25|This NewsComponent is one of multiple NewsComponents with no Role.|NewsComponent Element",
+            "Warning|27|Not valid RFC3066 syntax.|xml:lang|en-XX",
+            "",
+            "Default TopicSet is used.|30|<Language> FormalName and Scheme found in TopicSet|FormalName|en",
+            "||Completed" }, System.Linq.Enumerable.Skip(rows, 4));
+        Assert.Equal("Error: 4", Ui.Get<Label>(form, "rError").Text);
+        Assert.Equal("Warning: 4", Ui.Get<Label>(form, "rWarning").Text);
+        Assert.Equal("Total: 9", Ui.Get<Label>(form, "rTotal").Text);
+    }
+
+    [Fact]
+    public void OkAndOpenEndInTheExpiryMessage() {
+        var form = Ui.Start("basic");
+        string file = Path.Combine(Ui.Folder(), "job.xml");
+        int shown = 0;
+        Ui.Answer(f => f.GetType().Name == "MessageBoxForm", f => { shown++; Ui.Find<Button>(f, "OK").PerformClick(); });
+        Ui.Get<TextBox>(form, "url").Text = file;
+        Ui.Get<Button>(form, "ok").PerformClick();
+        Ui.AnswerFileDialog(file);
+        Ui.Answer(f => f.GetType().Name == "MessageBoxForm", f => { shown++; Ui.Find<Button>(f, "OK").PerformClick(); });
+        Ui.Get<TextBox>(form, "url").Text = "";
+        Ui.Get<Button>(form, "openFile").PerformClick();
+        form.Close();
+
+        Assert.Equal(2, shown);
+        Assert.Equal(file, Ui.Get<TextBox>(form, "url").Text);
+        Assert.Empty(form.lv.Items);
+    }
+
+    [Theory]
+    [InlineData("modes.xml", "version10", "Validation with 'NewsML_1.0.xsd' was unsuccessful", "3,5,29")]
+    [InlineData("modes.xml", "intelligent", "Validation with 'NewsML_1.1.xsd' was unsuccessful", "29")]
+    [InlineData("modes.xml", "version12", "Validation with 'NewsML_1.2.xsd' was successful", "")]
+    [InlineData("dtd.xml", "asItIs", "Validation with 'small.dtd' was unsuccessful", "7,7")]
+    public void ValidationModes(string document, string mode, string heading, string errorLines) {
+        var form = Ui.Start("basic");
+        string[] rows = Ui.Check(form, Path.Combine(Ui.Folder(), document), mode);
+        form.Close();
+
+        Assert.EndsWith(heading, rows[1]);
+        string lines = "";
+        for (int i = 2; rows[i] != ""; i++)
+            lines += "," + rows[i].Split('|')[1];
+        Assert.Equal(errorLines, lines.TrimStart(','));
+    }
+
+    [Fact]
+    public void CatalogsResolveInlineHrefAndVocabularyTopicSets() {
+        var form = Ui.Start("basic");
+        string dir = Ui.Folder();
+        string[] rows = Ui.Check(form, Path.Combine(dir, "cat.xml"), "version12");
+        form.Close();
+
+        Assert.Contains("Error|32|<Status> FormalName and Scheme not found in TopicSet|FormalName|Usable", rows);
+        Assert.Contains("Error|41|File not found: " + Path.Combine(dir, "missing.xml") + "|FormalName|Text", rows);
+        Assert.Contains("Ok|36|<Genre> FormalName and Scheme found in TopicSet|FormalName|Feature", rows);
+        Assert.Contains("Ok|37|<Subject> FormalName and Scheme found in TopicSet|FormalName|Sport", rows);
+        Assert.Contains("Ok|38|<Property> Value and Scheme found in TopicSet|Value|Sport", rows);
+    }
+
+    [Fact]
+    public void CsvHoldsTheHeaderAndEveryRow() {
+        var form = Ui.Start("normal");
+        string dir = Ui.Folder(), csv = Path.Combine(dir, "results.csv");
+        Ui.Check(form, Path.Combine(dir, "job.xml"));
+        Ui.AnswerFileDialog(csv);
+        Ui.Get<Button>(form, "csv").PerformClick();
+        form.Close();
+
+        string[] lines = File.ReadAllLines(csv);
+        Assert.Equal("\"Severity\",\"Line\",\"Message\",\"Attribute Name\",\"Attribute Value\",\"Attribute Scheme\",\"XPath\",\"URN\"", lines[0]);
+        Assert.Equal(form.lv.Items.Count + 1, lines.Length);
+        Assert.Equal("\"Warning\",\"27\",\"Not valid RFC3066 syntax.\",\"xml:lang\",\"en-XX\",\"\",\"/NewsML/NewsItem/NewsComponent/NewsComponent/NewsLines/HeadLine/@xml:lang\"", lines[11]);
+    }
+}
