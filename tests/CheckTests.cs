@@ -17,18 +17,31 @@ public class CheckTests {
         Assert.Contains("'Bogus'", rows[2]);
         Assert.Equal(new[] {
             "Error|31|<Language> FormalName and Scheme not found in TopicSet|FormalName|xx",
-            "Error|33|Euid value is duplicated within same parent element.|Euid|text",
-            "Error|36|Euid value is duplicated within same parent element.|Euid|text",
+            "Error|34|Euid value is duplicated within same parent element.|Euid|text",
+            "Error|37|Euid value is duplicated within same parent element.|Euid|text",
             "Warning|18|No matching default vocabulary for FormalName.|FormalName|News",
             "Warning|21|No matching default vocabulary for FormalName.|FormalName|Usable",
             "Warning|25|This NewsComponent is one of multiple NewsComponents with no Role.|NewsComponent Element",
             "Warning|27|Not valid RFC3066 syntax.|xml:lang|en-XX",
             "",
             "Default TopicSet is used.|30|<Language> FormalName and Scheme found in TopicSet|FormalName|en",
+            "Default TopicSet is used.|32|<Property> Value and Scheme found in TopicSet|Value|JP",
             "||Completed" }, System.Linq.Enumerable.Skip(rows, 4));
         Assert.Equal("Error: 4", Ui.Get<Label>(form, "rError").Text);
         Assert.Equal("Warning: 4", Ui.Get<Label>(form, "rWarning").Text);
-        Assert.Equal("Total: 9", Ui.Get<Label>(form, "rTotal").Text);
+        Assert.Equal("Total: 10", Ui.Get<Label>(form, "rTotal").Text);
+    }
+
+    [Fact]
+    public void ClickingARowFindsNoEditorUnderMono() {
+        var installed = typeof(newsmlck.newsmlck).GetField("IsXMLSpyInstalled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        installed.SetValue(null, true);
+        var form = Ui.Start("normal");
+        Ui.Check(form, Path.Combine(Ui.Folder(), "job.xml"));
+        form.lv.Items[4].Selected = true;
+        Ui.Call(form.lv, "OnClick", System.EventArgs.Empty);
+        form.Close();
+        Assert.False((bool)installed.GetValue(null));
     }
 
     [Fact]
