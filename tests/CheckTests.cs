@@ -64,8 +64,8 @@ public class CheckTests {
     }
 
     [Theory]
-    [InlineData("modes.xml", "version10", "Validation with 'NewsML_1.0.xsd' was unsuccessful", "3,5,29")]
-    [InlineData("modes.xml", "intelligent", "Validation with 'NewsML_1.1.xsd' was unsuccessful", "29")]
+    [InlineData("modes.xml", "version10", "Validation with 'NewsML_1.0.xsd' was unsuccessful", "3,5,30")]
+    [InlineData("modes.xml", "intelligent", "Validation with 'NewsML_1.1.xsd' was unsuccessful", "30")]
     [InlineData("modes.xml", "version12", "Validation with 'NewsML_1.2.xsd' was successful", "")]
     [InlineData("dtd.xml", "asItIs", "Validation with 'small.dtd' was unsuccessful", "7,7")]
     public void ValidationModes(string document, string mode, string heading, string errorLines) {
