@@ -44,6 +44,15 @@ public class CheckTests {
         Assert.False((bool)installed.GetValue(null));
     }
 
+    /// <summary>A node the editor reports without children.</summary>
+    public class Leaf { public object GetFirstChild(int kind) { return null; } }
+
+    [Fact]
+    public void AChildSearchUnderALeafIsAMiss() {
+        var leaf = new Leaf();
+        Assert.Same(leaf, new XMLSpyInterface.XmlSpy().XMLSpyDataNode(typeof(Leaf), typeof(Leaf), leaf, "NewsItem", 1));
+    }
+
     [Fact]
     public void OkAndOpenEndInTheExpiryMessage() {
         var form = Ui.Start("basic");
@@ -92,6 +101,14 @@ public class CheckTests {
         Assert.Contains("Ok|36|<Genre> FormalName and Scheme found in TopicSet|FormalName|Feature", rows);
         Assert.Contains("Ok|37|<Subject> FormalName and Scheme found in TopicSet|FormalName|Sport", rows);
         Assert.Contains("Ok|38|<Property> Value and Scheme found in TopicSet|Value|Sport", rows);
+        Assert.Contains("Warning|37|Euid Attribute is empty.|Euid", rows);
+        Assert.Contains("Error|37|<Subject> FormalName and Scheme not found in TopicSet|FormalName|Chess", rows);
+        Assert.Single(rows, row => row == "Warning|37|Reapeat Attribute is empty.|Repeat");
+        var subjects = new System.Collections.ArrayList();
+        foreach (ListViewItem item in form.lv.Items)
+            if (item.SubItems[1].Text == "37" && item.SubItems[4].Text == "FormalName") subjects.Add(item.SubItems[2].Text);
+        Assert.Equal(2, subjects.Count);
+        Assert.NotEqual(subjects[0], subjects[1]);
     }
 
     [Fact]
@@ -106,6 +123,7 @@ public class CheckTests {
         string[] lines = File.ReadAllLines(csv);
         Assert.Equal("\"Severity\",\"Line\",\"Message\",\"Attribute Name\",\"Attribute Value\",\"Attribute Scheme\",\"XPath\",\"URN\"", lines[0]);
         Assert.Equal(form.lv.Items.Count + 1, lines.Length);
-        Assert.Equal("\"Warning\",\"27\",\"Not valid RFC3066 syntax.\",\"xml:lang\",\"en-XX\",\"\",\"/NewsML/NewsItem/NewsComponent/NewsComponent/NewsLines/HeadLine/@xml:lang\"", lines[11]);
+        Assert.Equal("\"Warning\",\"27\",\"Not valid RFC3066 syntax.\",\"xml:lang\",\"en-XX\",\"\",\"/NewsML/NewsItem/NewsComponent/NewsComponent/NewsLines/HeadLine/@xml:lang\",\"\"", lines[11]);
+        Assert.EndsWith(",\"urn:newsml:iptc.org:20031010:topicset.iso-language:1\"", lines[13]);
     }
 }

@@ -32,6 +32,13 @@ public class ProfileTests {
 
     [Fact]
     public void StartListsTheProfilesAndSelectsTheConfiguredOne() {
+        string empty = Ui.Folder();
+        Directory.CreateDirectory(Path.Combine(empty, "profile"));
+        Environment.CurrentDirectory = empty;
+        var bare = new newsmlck.newsmlck();
+        Assert.Equal(-1, Profiles(bare).SelectedIndex);
+        bare.Dispose();
+
         var form = Ui.Start("normal");
         Assert.Equal(new[] { "basic", "normal", "strict" }, Listed(form));
         Assert.Equal("normal", Profiles(form).Text);

@@ -14,7 +14,9 @@ public class RulesTests {
         object ps = new newsml.profileSettings();
         if (option != null) typeof(newsml.profileSettings).GetField(option).SetValue(ps, true);
         newsml.InitialFlags(doc, (newsml.profileSettings)ps);
-        new newsml.OptionCheck().OptionCheckings(doc, new ArrayList(), new ArrayList(), (newsml.profileSettings)ps, 0, file);
+        var controlled = new newsml.actionInfo();
+        controlled.Attribute = "Confidence";
+        new newsml.OptionCheck().OptionCheckings(doc, new ArrayList(), new ArrayList { controlled }, (newsml.profileSettings)ps, 0, file);
         string found = "";
         foreach (XmlNode n in doc.SelectNodes("//@eindex")) found += n.Value + ";";
         return found;
@@ -33,9 +35,12 @@ public class RulesTests {
     [InlineData("PartyAndLocationTopicPointer", "<Location Topic='#p'/><Property Duid='p'/>", "16:Topic:#p")]
     [InlineData("TopicUseAndTopicOccurrenceTopicPointer", "<TopicOccurrence Topic='t1'/>", "17:Topic: t1")]
     [InlineData("VocabularyPointer", "<Genre FormalName='g' Vocabulary='voc'/>", "113:Vocabulary:voc")]
-    [InlineData("PropertyValueRefPointer", "<Property FormalName='a' ValueRef='#b'/><Property FormalName='b' ValueRef='#gone'/><Property Duid='b'/>", "114:ValueRef:#b:#gone")]
+    [InlineData("PropertyValueRefPointer", "<Property FormalName='a' ValueRef='#b'/><Property FormalName='b' ValueRef='#gone'/><Property Duid='b'/>", "114:ValueRef:#gone")]
     [InlineData("ControlledAssignedByAndValue", "<Property FormalName='p' Value='v'/>", "117:Value:")]
     [InlineData("OriginHrefPointer", "<Origin Href='./genres.xml#x'/>", "114:Href:./genres.xml#x")]
+    [InlineData("OriginHrefPointer", "<Origin Href='./missing.xml#x'/>", "114:Href:./missing.xml#x")]
+    [InlineData("OriginHrefPointer", "<Origin Href='http<>//example.com/a.xml'/><Origin Href='./genres.xml#x'/>", "114:Href:./genres.xml#x")]
+    [InlineData("OriginHrefPointer", "<Origin Href='urn<>newsml<>example.com<>1<>none<>1#a'/><Origin Href='./genres.xml#x'/>", "114:Href:./genres.xml#x")]
     [InlineData("NewsItemNewsComponentDuid", "<NewsItem><NewsComponent/></NewsItem>", "29:NewsComponent Element:")]
     public void ProfileOptionsSwitchTheirRules(string option, string body, string finding) {
         body = body.Replace("<>", ":");
@@ -48,10 +53,13 @@ public class RulesTests {
     [InlineData("<NewsML>", "<Catalog Href='c.xml'><Resource/></Catalog>", "23:Catalog Element:")]
     [InlineData("<NewsML>", "<TopicSet Duid='t'><TopicSetRef TopicSet='#t'/></TopicSet>", "35:TopicSet:#t")]
     [InlineData("<NewsML>", "<ContentItem Href='a.jpg'><DataContent/></ContentItem>", "10:DataContent Element:")]
-    [InlineData("<NewsML>", "<NewsItem Confidence='High'/>", "22:Confidence:")]
+    [InlineData("<NewsML>", "<NewsItem Confidence='High' aindex='0'/><NewsItem Confidence='Low'/>", "22:Confidence:")]
     [InlineData("<NewsML>", "<NewsItem><Identification><NewsIdentifier><ProviderId>p</ProviderId><DateId>d</DateId><NewsItemId>i</NewsItemId>" +
                 "<RevisionId PreviousRevision='2' Update='A'>1</RevisionId><PublicIdentifier>urn:newsml:p:d:i:1</PublicIdentifier>" +
                 "</NewsIdentifier></Identification></NewsItem>", "24:PublicIdentifier Element:urn<>newsml<>p<>d<>i<>1A;26:PreviousRevision:2;27:PreviousRevision:2")]
+    [InlineData("<NewsML>", "<NewsItem><Identification><NewsIdentifier><RevisionId>1</RevisionId><PublicIdentifier/></NewsIdentifier></Identification>" +
+                "<NewsManagement><Instruction><RevisionStatus Revision='2'/></Instruction></NewsManagement></NewsItem>" +
+                "<NewsItem><Identification><NewsIdentifier><RevisionId>5</RevisionId><PublicIdentifier/></NewsIdentifier></Identification></NewsItem>", "33:Revision:2")]
     public void RulesThatAlwaysRun(string root, string body, string findings) {
         string found = Findings(body, null, root);
         foreach (string finding in findings.Split(';'))

@@ -201,7 +201,10 @@ namespace checkerLib
 			}
 			else
 			{
-				for( int i = 0; i<topicset.Count; i++ )
+				ArrayList voc = topicset;
+				if( aI.Type == (int)topicType.Vocabulary )
+					voc = (ArrayList)hrefTopicSets[aI.Index];
+				for( int i = 0; i<voc.Count; i++ )
 				{
 					if( aI.Type == (int)topicType.None ||
 						aI.Type == (int)topicType.Topic )
@@ -211,7 +214,6 @@ namespace checkerLib
 					}
 					else if( aI.Type == (int)topicType.Vocabulary )
 					{
-						ArrayList voc = (ArrayList)hrefTopicSets[aI.Index];
 						if( InVocabolary(voc, hrefTopicSets, aI, i) )
 							return true;
 					}
@@ -267,12 +269,16 @@ namespace checkerLib
 			
 			ArrayList context = new ArrayList();
 			ArrayList scheme = new ArrayList();
+			// Href-type entries (types 3 and 4) carry the empty context.
+			bool hasHref = false;
 
 			// First collect each distinct Context once, keeping first-seen order.
 			for( int i = 0; i<actionSplit.Length; i++ )
 			{
 				int index = Convert.ToInt16(actionSplit[i].ToString(),10);
 				actionInfo aI = (actionInfo)actionInfo[index];
+				if( aI.Type == 3 || aI.Type == 4 )
+					hasHref = true;
 
 				if( i == 0 )
 					context.Add(aI.Context );
@@ -289,22 +295,23 @@ namespace checkerLib
 				}
 			}
 
-			bool isHref = false;
-			
 			for( int i = 0; i< context.Count; i++ )
 			{
 				bool isIncluded= true;
+				// They are reported once, in the turn of the empty context.
+				bool isHref = hasHref && context[i].ToString() == "";
 				// Default so aI is set when no entry matches the context.
 				actionInfo aI = (actionInfo)actionInfo[Convert.ToInt16(actionSplit[0].ToString(),10)];
 				for( int j = 0; j<actionSplit.Length; j++ )
 				{
 					int index = Convert.ToInt16(actionSplit[j].ToString(),10);
-					aI = (actionInfo)actionInfo[index];
-					if( aI.Type == (int)topicType.Topic ||
-						aI.Type == (int)topicType.Vocabulary )
+					actionInfo aJ = (actionInfo)actionInfo[index];
+					if( aJ.Type == (int)topicType.Topic ||
+						aJ.Type == (int)topicType.Vocabulary )
 					{
-						if( context[i].ToString() == aI.Context )
+						if( context[i].ToString() == aJ.Context )
 						{
+							aI = aJ;
 							isIncluded = IsTopcOk( aI, topicSets, hrefTopicSets, catalogs );
 							if( isIncluded )
 								break;
@@ -339,23 +346,23 @@ namespace checkerLib
 					for( int j = 0; j<actionSplit.Length; j++ )
 					{
 						int index = Convert.ToInt16(actionSplit[j].ToString(),10);
-						aI = (actionInfo)actionInfo[index];
+						actionInfo hI = (actionInfo)actionInfo[index];
 
-						finalScope = aI.Scope;
-						if( aI.Attribute.Length >0 && aI.Attribute.IndexOf(" Element") <0 )
-							finalScope += "/@" + aI.Attribute;
+						string hrefScope = hI.Scope;
+						if( hI.Attribute.Length >0 && hI.Attribute.IndexOf(" Element") <0 )
+							hrefScope += "/@" + hI.Attribute;
 
-						if( aI.Type == 3 )
-							addResultItem( wList,aI,"Warning",finalScope );
-						else if( aI.Type == 4 )
+						if( hI.Type == 3 )
+							addResultItem( wList,hI,"Warning",hrefScope );
+						else if( hI.Type == 4 )
 						{
-							if( aI.Error >=2 && aI.Error < 100 )
-								addResultItem( eList,aI,"Error",finalScope );
+							if( hI.Error >=2 && hI.Error < 100 )
+								addResultItem( eList,hI,"Error",hrefScope );
 							else
 							{
 								// Codes outside 2 to 99 are reported as error 1.
-								aI.Error = 1;
-								addResultItem( eList,aI,"Error",finalScope );
+								hI.Error = 1;
+								addResultItem( eList,hI,"Error",hrefScope );
 							}
 						}
 					}
@@ -382,12 +389,12 @@ namespace checkerLib
 		}
 
 		/// <summary>
-		/// Adds a blank separator row with seven empty subitems to match the column count.
+		/// Adds a blank separator row with eight empty subitems to match the column count.
 		/// </summary>
 		public static void emptyLine( ListView lv )
 		{
 			ListViewItem item = lv.Items.Add("");
-			for( int i = 0; i<7; i++ )
+			for( int i = 0; i<8; i++ )
 				item.SubItems.Add("");
 		}
 
@@ -428,7 +435,7 @@ namespace checkerLib
 				col = System.Drawing.Color.Red;
 			}
 			item.UseItemStyleForSubItems = false;
-			for( int i = 0; i<7; i++ )
+			for( int i = 0; i<8; i++ )
 			{
 				if( i == 0 )
 					item.SubItems.Add( line, col, Color.White, font );

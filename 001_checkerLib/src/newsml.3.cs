@@ -402,17 +402,15 @@ namespace checkerLib
 			public static void IsPointerValid( XmlDocument doc, string ele, string attri, int msg01, int msg02, int msg03, int sw, string element )
 			{
 				string xPath = "//" + ele + "/@" + attri + "/..";
-				string msgStr01 = msg01.ToString() +":" + attri;
-				string msgStr02 = msg02.ToString() +":" + attri;
-				string msgStr03 = msg03.ToString() +":" + attri;
 				
 				XmlNodeList l = doc.SelectNodes(xPath);
 				foreach( XmlNode n in l )
 				{
 					string attriValue = n.Attributes[attri].Value.ToString();
 
-					// The strings are not reset per node, so each later message also carries the
-					// earlier nodes' values.
+					string msgStr01 = msg01.ToString() +":" + attri;
+					string msgStr02 = msg02.ToString() +":" + attri;
+					string msgStr03 = msg03.ToString() +":" + attri;
 					msgStr01 += ":" + attriValue.Replace(":","<>");
 					msgStr02 += ":" + attriValue.Replace(":","<>");
 					msgStr03 += ":" + attriValue.Replace(":","<>");
@@ -435,18 +433,16 @@ namespace checkerLib
 			}
 			
 			/// <summary>
-			/// Flags the attribute unless an action entry for it exists on the element; f is never
-			/// reset and the first match stops the loop for all later nodes.
+			/// Flags the attribute on each element that has no action entry for it.
 			/// </summary>
 			public static void IsThisControlled( XmlDocument doc, string attriName, ArrayList AI, int msg )
 			{
-				bool f = false;
-
 				string msgStr = msg.ToString() +":" + attriName + ":";
 				string xpath = "//@" + attriName + "/..";
 				XmlNodeList l = doc.SelectNodes(xpath);
 				foreach( XmlNode n in l )
 				{
+					bool f = false;
 					if( n.Attributes["aindex"] != null )
 					{
 						string aindex = n.Attributes["aindex"].Value.ToString();
@@ -463,7 +459,7 @@ namespace checkerLib
 							}
 						}
 						if(f)
-							break;
+							continue;
 						insertAttri( doc, n, "eindex", msgStr );
 					}
 					else
@@ -481,9 +477,6 @@ namespace checkerLib
 				int retValue = 0;
 				
 				string xPath = "//" + ele + "/@" + attri + "/..";
-				string msgStr01 = msg01.ToString() +":" + attri;
-				string msgStr02 = msg02.ToString() +":" + attri;
-				string msgStr03 = msg03.ToString() +":" + attri;
 				
 				XmlNodeList l = doc.SelectNodes(xPath);
 
@@ -492,6 +485,9 @@ namespace checkerLib
 					string attriValue = n.Attributes[attri].Value.ToString();
 					string attriValue1 = attriValue.Replace(":","<>");
 					
+					string msgStr01 = msg01.ToString() +":" + attri;
+					string msgStr02 = msg02.ToString() +":" + attri;
+					string msgStr03 = msg03.ToString() +":" + attri;
 					msgStr01 += ":" + attriValue1;
 					msgStr02 += ":" + attriValue1;
 					msgStr03 += ":" + attriValue1;
@@ -520,9 +516,7 @@ namespace checkerLib
 							if( finalFile == "" )
 							{
 								insertAttri( doc, n, "eindex", "120:" + attri + ":" + attriValue1 );
-								// An unresolvable urn ends the whole loop, so later nodes go
-								// unchecked.
-								break;
+								continue;
 							}
 							docName = finalFile;
 						}
@@ -536,12 +530,12 @@ namespace checkerLib
 							docName = pathFinder( doc.BaseURI, docName );
 					}
 
-					// A pointer without "#" is flagged and the method returns, leaving the
-					// remaining nodes unchecked.
+					// A pointer without "#" is flagged, unless flagged as invalid above.
 					if( attriValue.IndexOf("#") < 0 )
 					{
-						insertAttri( doc, n, "eindex",  msgStr01);
-						return;
+						if( IsPtrValid( attriValue, sw ) )
+							insertAttri( doc, n, "eindex",  msgStr01);
+						continue;
 					}
 					// A local "#Duid" pointer was checked in this document above; the others name
 					// the file to look in.
@@ -555,8 +549,16 @@ namespace checkerLib
 						
 						XmlDocument docRef = new XmlDocument();
 						docRef.XmlResolver = null;
-						// docName must name a readable file; Load throws otherwise.
-						docRef.Load(docName);
+						// A file that can't be read holds no such Duid.
+						try
+						{
+							docRef.Load(docName);
+						}
+						catch
+						{
+							insertAttri( doc, n, "eindex", msgStr03 );
+							continue;
+						}
 
 						string hStr = attriValue.Remove(0,hPos);
 			
@@ -691,13 +693,15 @@ namespace checkerLib
 						insertAttri( doc, prevNode, "eindex", "32:Update:" + update ); 
 				}
 
-				// original keeps the RevisionId of the last identifier read above, so each status
-				// revision must be below that one.
+				// Each status revision must be below the RevisionId of its own news item.
 				l = doc.SelectNodes("//Instruction/RevisionStatus/@Revision/..");
 				string revStr = "";
 				foreach( XmlNode n in l )
 				if( n.Attributes["Revision"] != null )
 				{
+					XmlNode revNode = n.SelectSingleNode("ancestor::NewsItem[1]/Identification/NewsIdentifier/RevisionId");
+					if( revNode != null )
+						original = revNode.InnerText;
 					revStr = n.Attributes["Revision"].Value.ToString();
 					if( IsLongInt64(original) <= IsLongInt64(revStr) )
 						insertAttri( doc, n, "eindex", "33:Revision:" + revStr );

@@ -29,6 +29,9 @@ namespace checkerLib
 				if( currentProfile == newFile )
 					sel = i;
 			}
+			// An empty profile folder leaves nothing selected.
+			if( files.Length == 0 )
+				return;
 			comb.SelectedIndex = sel;
 			readProfile(ref ps, files[sel] );
 

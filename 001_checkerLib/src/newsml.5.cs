@@ -63,18 +63,23 @@ namespace checkerLib
 		{
 			XmlTextReader	xtr = new XmlTextReader( filename );
 			xtr.XmlResolver = null;
-			while( xtr.Read() )
+			try
 			{
-				if( xtr.NodeType == XmlNodeType.Element &&
-					xtr.LocalName == "PublicIdentifier" )
+				while( xtr.Read() )
 				{
-					string	ifStr = xtr.ReadInnerXml();
-					xtr.Close();
+					if( xtr.NodeType == XmlNodeType.Element &&
+						xtr.LocalName == "PublicIdentifier" )
+					{
+						string	ifStr = xtr.ReadInnerXml();
 						
-					return ifStr;
+						return ifStr;
+					}
 				}
 			}
-			xtr.Close();
+			finally
+			{
+				xtr.Close();
+			}
 
 			return "";
 		}

@@ -185,8 +185,14 @@ namespace checkerLib
 			reader.XmlResolver = null;
 			reader.ValidationType = ValidationType.Auto;
 
-			while( reader.Read() );
-			reader.Close();
+			try
+			{
+				while( reader.Read() );
+			}
+			finally
+			{
+				reader.Close();
+			}
 
 			return "";
 		}

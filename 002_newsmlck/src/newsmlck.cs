@@ -1134,16 +1134,20 @@ namespace newsmlck{
                 string attriValue="";
                 if (tmp.IndexOf("#")==0) attriValue=tmp;
                 else attriValue=newsml.pathFinder(fN,tmp);
+                bool known=false;
                 for (int j=0;j<actionInfo.Count;j++){
                     aI=(newsml.actionInfo)actionInfo[j];
                     if (attriValue==aI.Url){
                         aI.Scope=newsml.Fullpath(n);
                         aI.Type=1;
+                        aI.MyIndex=actionInfo.Count;
                         newsml.actionInfo actInfo=vocActionInfo(doc,n,aI,attri);
                         actionInfo.Add(actInfo);
-                        return true;
+                        known=true;
+                        break;
                     }
                 }
+                if (known) continue;
                 aI=new newsml.actionInfo();
                 aI.Scope=newsml.Fullpath(n);
                 aI.Index=topicSets.Count;
@@ -1206,7 +1210,7 @@ namespace newsmlck{
         /// <summary>
         /// Loads each catalog named by a Catalog Href. URNs are mapped to files through the catalog
         /// list, and paths that are neither http nor ftp are resolved relative to the document.
-        /// Files that do not exist are skipped quietly. An unknown URN stops the whole scan.
+        /// Files that do not exist and unknown URNs are skipped quietly.
         /// </summary>
         private bool setHrefCatalogs(XmlDocument doc, ArrayList catalogs){
             bool flag=false;
@@ -1217,7 +1221,7 @@ namespace newsmlck{
                 string catalogURI=uri.ToLower();
                 if(catalogURI.IndexOf("urn:newsml")==0){    
                     catalogURI=newsml.obtainFilename(catalogs,uri,defaultTopicsetNumber);
-                    if (catalogURI.Length==0) return false;
+                    if (catalogURI.Length==0) continue;
                 }
                 else if(catalogURI.IndexOf("http")!=0 &&
                     catalogURI.IndexOf("ftp")!=0)
@@ -1538,6 +1542,8 @@ namespace newsmlck{
             }catch (Exception e) { 
                 string msg = "A general exception occurred: " + e;
                 newsml.messageLine(1,"",msg,lv);
+            }finally{
+                vReader.Close();
             }
             newsml.emptyLine(lv);
             return true;
@@ -1574,7 +1580,7 @@ namespace newsmlck{
                     csvFile.WriteLine(r);
                     for (int i=0;i<lv.Items.Count;i++){
                         string tmp="";
-                        for (int j=0;j<8;j++){
+                        for (int j=0;j<9;j++){
                             if (j==0)
                                 tmp="\""+lv.Items[i].SubItems[j].Text+"\"";
                             else if (j==2)
@@ -1584,7 +1590,8 @@ namespace newsmlck{
                         }
                         csvFile.WriteLine(tmp);
                     }
-                }catch{
+                }catch (Exception ex){
+                    MessageBox.Show("An error has occurred!\r\n\r\n" + ex.Message);
                 }finally{
                     if (csvFile!=null) csvFile.Close();
                 }
@@ -1903,7 +1910,7 @@ namespace newsmlck{
         private void rearrangeIndex(XmlDocument doc,XmlNode n, string attriName){
             if (n.Attributes["aindex"]!=null){
                 string aindex=n.Attributes["aindex"].Value.ToString();
-                if (aindex.Length>1){
+                if (aindex.Length>0){
                     string newIndex="";
                     string[] aIArray=aindex.Split(',');
                     for (int i=0;i<aIArray.Length;i++){
@@ -2073,13 +2080,16 @@ namespace newsmlck{
                 XmlTextReader reader=new XmlTextReader(filename);
                 reader.XmlResolver=null;
                 IXmlLineInfo lI= reader;
-                if (lI.HasLineInfo()){
-                    while (reader.Read()){
-                        if (reader.NodeType==XmlNodeType.Element && reader.LocalName=="DataContent") Lines.Add(lI.LineNumber);
-                        if (reader.NodeType==XmlNodeType.EndElement && reader.LocalName=="DataContent") Lines.Add(lI.LineNumber);
+                try{
+                    if (lI.HasLineInfo()){
+                        while (reader.Read()){
+                            if (reader.NodeType==XmlNodeType.Element && reader.LocalName=="DataContent") Lines.Add(lI.LineNumber);
+                            if ((reader.NodeType==XmlNodeType.EndElement || reader.IsEmptyElement) && reader.LocalName=="DataContent") Lines.Add(lI.LineNumber);
+                        }
                     }
+                }finally{
+                    reader.Close();
                 }
-                reader.Close();
             }
         }
     }

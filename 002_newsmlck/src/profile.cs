@@ -584,9 +584,7 @@ namespace newsmlck {
 				save.Enabled = false;
 				delete.Enabled = false;
 			}
-			// The title grows on every change of the name, so each name the box has held stays
-			// appended.
-			this.Text = this.Text + ": " + profile_name.Text;
+			this.Text = "Profile: " + profile_name.Text;
 			// Setting profile_name.Text from outside is what loads a profile into the check boxes,
 			// because this handler runs on every text change, including the empty string.
 			checkerLib.newsml.readProfile(ref ps, "profile/" + profile_name.Text + ".xml");
@@ -597,13 +595,11 @@ namespace newsmlck {
 			if(MessageBox.Show("Do you want to delete '" + this.profile_name.Text + "' profile?", "Delete", MessageBoxButtons.OKCancel) == DialogResult.OK) {
 				string delPath = checkerLib.newsml.exeLocationPath("profile/" + this.profile_name.Text + ".xml");
 				File.Delete(delPath);
+				this.returnValue = true;
+				// Clearing the name fires Txt_changed with an empty name before the form closes.
+				this.profile_name.Text = "";
+				this.Close();
 			}
-			// Runs whether or not the user confirmed, so a cancelled delete still reports a change
-			// and closes the dialog.
-			this.returnValue = true;
-			// Clearing the name fires Txt_changed with an empty name before the form closes.
-			this.profile_name.Text = "";
-			this.Close();
 		}
 
 		private void save_click(object sender, System.EventArgs e) {

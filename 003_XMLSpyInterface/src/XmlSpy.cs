@@ -140,8 +140,9 @@ namespace XMLSpyInterface
 				Item=5;
 
 			newnode= GetFirstChild(XMLSpyDocType,node,Item);
-			// If GetFirstChild returns null, this line throws, so a node with no children fails
-			// here instead of falling through to the end of the method.
+			// A node with no children is a miss.
+			if (newnode==null)
+				return node;
 			Type nnTmp=newnode.GetType();
 			string nodename = Name(XMLSpyAppliType,newnode);
 			if ((nodename==element && sibPos==count) ||
