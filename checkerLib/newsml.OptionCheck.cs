@@ -117,7 +117,7 @@ namespace checkerLib
 					NewsItemNewsComponentDuid( doc );
 
 				IsTopicsetSelfreferenceValid( doc );
-				IsUnrnewsmlRevisionValid( doc, catalogs );
+				IsUrnNewsmlRevisionValid( doc, catalogs );
 			}
 
 			/// <summary>
@@ -182,10 +182,8 @@ namespace checkerLib
 			public static void IsBasisForChoiceXPathValid( XmlDocument doc )
 			{
 				XmlNodeList l = doc.SelectNodes("//BasisForChoice");
-				XmlNode n;
-				foreach( XmlNode nn in l )
+				foreach( XmlNode n in l )
 				{
-					n = nn;
 					string xpath = n.InnerText;
 					XmlNodeList lst,lst1;
 					lst = n.ParentNode.SelectNodes("./ContentItem");
@@ -211,10 +209,8 @@ namespace checkerLib
 			{
 
 				XmlNodeList l = doc.SelectNodes("//ContentItem/@Href/..");
-				XmlNode n;
-				foreach( XmlNode nn in l )
+				foreach( XmlNode n in l )
 				{
-					n = nn;
 					XmlNodeList lst = n.SelectNodes(".//DataContent");
 					foreach( XmlNode nn1 in lst )
 						insertAttri( doc, nn1, "eindex", "10:DataContent Element:" );
@@ -507,7 +503,6 @@ namespace checkerLib
 					}
 					else if( attriValue.IndexOf("urn:newsml") == 0 || attriValue.IndexOf("#") == 0 )
 					{
-						string[] uri = attriValue.Split(':');
 						if( attriValue.IndexOf("urn:newsml") == 0 )
 						{
 							hPos = attriValue.IndexOf("#");
@@ -811,19 +806,19 @@ namespace checkerLib
 				return ret;
 			}
 
-			private void IsUnrnewsmlRevisionValid( XmlDocument doc, ArrayList cat )
+			private void IsUrnNewsmlRevisionValid( XmlDocument doc, ArrayList cat )
 			{
-				IsUnrnewsmlRevisionOk(doc,"Vocabulary", cat);
-				IsUnrnewsmlRevisionOk(doc,"Topic", cat);
-				IsUnrnewsmlRevisionOk(doc,"TopicSetRef", cat);
-				IsUnrnewsmlRevisionOk(doc,"Href", cat);
-				IsUnrnewsmlRevisionOk(doc,"ValueRef", cat);
-				IsUnrnewsmlRevisionOk(doc,"Urn", cat);
+				IsUrnNewsmlRevisionOk(doc,"Vocabulary", cat);
+				IsUrnNewsmlRevisionOk(doc,"Topic", cat);
+				IsUrnNewsmlRevisionOk(doc,"TopicSetRef", cat);
+				IsUrnNewsmlRevisionOk(doc,"Href", cat);
+				IsUrnNewsmlRevisionOk(doc,"ValueRef", cat);
+				IsUrnNewsmlRevisionOk(doc,"Urn", cat);
 
 				return;
 			}
 
-			private void IsUnrnewsmlRevisionOk( XmlDocument doc, string attri, ArrayList Cat )
+			private void IsUrnNewsmlRevisionOk( XmlDocument doc, string attri, ArrayList Cat )
 			{
 				int idx;
 				string Href;

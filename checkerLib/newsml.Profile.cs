@@ -155,7 +155,7 @@ namespace checkerLib
 						if(n.Attributes["Value"].Value.ToString() == "True" )
 							ps.PropertyValueRefPointer = true;
 					}
-					else if( nm == "CatalogHrefPointer" ) // Item #41 : Catalog/@Href Pointer Check :
+					else if( nm == "CatalogHrefPointer" ) // Catalog/@Href Pointer Check
 					{
 						if(n.Attributes["Value"].Value.ToString() == "True" )
 							ps.CatalogHrefPointer = true;
@@ -165,12 +165,12 @@ namespace checkerLib
 						if(n.Attributes["Value"].Value.ToString() == "True" )
 							ps.ControlledAssignedByAndValue = true;
 					}
-					else if( nm == "OriginHrefPointer" ) // Item #43 : Origin/@Href Pointer Check :
+					else if( nm == "OriginHrefPointer" ) // Origin/@Href Pointer Check
 					{
 						if(n.Attributes["Value"].Value.ToString() == "True" )
 							ps.OriginHrefPointer = true;
 					}
-					else if( nm == "NewsItemNewsComponentDuid" )// Item #45 NewsItem/NewsComponent/@Duid Non-Empty Check :
+					else if( nm == "NewsItemNewsComponentDuid" ) // NewsItem/NewsComponent/@Duid Non-Empty Check
 					{
 						if(n.Attributes["Value"].Value.ToString() == "True" )
 							ps.NewsItemNewsComponentDuid = true;

@@ -39,10 +39,7 @@ namespace checkerLib
 			ListViewItem item = null;
 			if( rI.Severity != null )
 			{
-				if( rI.Error > 0 && rI.Error < 100 )
-					item = lv.Items.Add(rI.Severity);
-				else
-					item = lv.Items.Add(rI.Severity);
+				item = lv.Items.Add(rI.Severity);
 
 				item.ForeColor = col;
 			}
@@ -176,9 +173,8 @@ namespace checkerLib
 		/// A Language FormalName or xml:lang with one hyphen is checked as two parts against
 		/// topicSets 0 and 1; other values are searched in the set selected by aI.Index.
 		/// </summary>
-		public static bool IsTopcOk( actionInfo aI, ArrayList topicSets, ArrayList hrefTopicSets, ArrayList catalogs )
+		public static bool IsTopicOk( actionInfo aI, ArrayList topicSets, ArrayList hrefTopicSets, ArrayList catalogs )
 		{
-			string  val = null;
 			string[] vals = null;
 
 			if( aI.Error != (int)errorMsg.None )
@@ -189,8 +185,7 @@ namespace checkerLib
 			// The || binds looser than &&, so xml:lang qualifies on any element.
 			if( aI.Element == "Language" && aI.Attribute == "FormalName" || aI.Attribute == "xml:lang" )
 			{
-				val=aI.Value;
-				vals = val.Split('-');
+				vals = aI.Value.Split('-');
 			}
 
 			if( vals != null && vals.Length == 2 )
@@ -209,12 +204,12 @@ namespace checkerLib
 					if( aI.Type == (int)topicType.None ||
 						aI.Type == (int)topicType.Topic )
 					{
-						if( InVocabolary(topicset, hrefTopicSets, aI, i) )
+						if( InVocabulary(topicset, hrefTopicSets, aI, i) )
 							return true;
 					}
 					else if( aI.Type == (int)topicType.Vocabulary )
 					{
-						if( InVocabolary(voc, hrefTopicSets, aI, i) )
+						if( InVocabulary(voc, hrefTopicSets, aI, i) )
 							return true;
 					}
 				}
@@ -226,7 +221,7 @@ namespace checkerLib
 		/// Matches on value and scheme in the set, then in the vocabulary HrefIndex points to; i
 		/// must be within Vocabulary.
 		/// </summary>
-		private static bool InVocabolary( ArrayList Vocabulary, ArrayList hrefTopicSets, actionInfo a, int i ) 
+		private static bool InVocabulary( ArrayList Vocabulary, ArrayList hrefTopicSets, actionInfo a, int i ) 
 		{
 			topicInfo ti = (topicInfo)Vocabulary[i];
 			if( a.Value == ti.Value && a.Scheme == ti.Scheme )
@@ -312,7 +307,7 @@ namespace checkerLib
 						if( context[i].ToString() == aJ.Context )
 						{
 							aI = aJ;
-							isIncluded = IsTopcOk( aI, topicSets, hrefTopicSets, catalogs );
+							isIncluded = IsTopicOk( aI, topicSets, hrefTopicSets, catalogs );
 							if( isIncluded )
 								break;
 							else
