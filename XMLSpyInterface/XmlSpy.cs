@@ -132,7 +132,6 @@ namespace XMLSpyInterface
 		{
 			int count = 1;
 			object newnode=null;
-			Type CurrentNodeType=node.GetType();
 			// The argument passed to GetFirstChild is 4 for a positional search and 5 when sibPos
 			// is -1.
 			int Item=4;
@@ -143,7 +142,6 @@ namespace XMLSpyInterface
 			// A node with no children is a miss.
 			if (newnode==null)
 				return node;
-			Type nnTmp=newnode.GetType();
 			string nodename = Name(XMLSpyAppliType,newnode);
 			if ((nodename==element && sibPos==count) ||
 				(nodename==element && sibPos==-1))
@@ -161,7 +159,6 @@ namespace XMLSpyInterface
 					if (newnode!=null)
 					{
 						count++;
-						Type nntmp=newnode.GetType();
 						nodename = Name(XMLSpyAppliType,newnode);
 						if ((nodename==element && count==sibPos) ||
 							(nodename==element && sibPos==-1))
