@@ -846,7 +846,6 @@ namespace newsmlck{
             Cursor.Current=Cursors.WaitCursor;
 
             actionInfo.Clear();
-            string[] path=url.Text.Split('\\');
 
             flag=ValidateDocument(url.Text);
             lv.Refresh();
@@ -910,8 +909,8 @@ namespace newsmlck{
                 IsValidLangFormat(doc,Catalogs,topicSets,actionInfo,profs);
 
             //  Option check goes here
-            newsml.OptionCheck oD=new checkerLib.newsml.OptionCheck();
-            oD.OptionCheckings(doc, Catalogs, actionInfo, profs, defaultTopicsetNumber,
+            newsml.OptionCheck optionCheck=new checkerLib.newsml.OptionCheck();
+            optionCheck.OptionCheckings(doc, Catalogs, actionInfo, profs, defaultTopicsetNumber,
                             url.Text);
 
             //  clear eindex with empty string
@@ -1129,7 +1128,6 @@ namespace newsmlck{
             string fN=doc.BaseURI;
             foreach (XmlNode n in nodes){
                 newsml.actionInfo aI;
-                string bn=n.BaseURI;
                 string tmp=newsml.attriValue(n,attri,"");
                 string attriValue="";
                 if (tmp.IndexOf("#")==0) attriValue=tmp;
@@ -1139,7 +1137,7 @@ namespace newsmlck{
                     aI=(newsml.actionInfo)actionInfo[j];
                     if (attriValue==aI.Url){
                         aI.Scope=newsml.Fullpath(n);
-                        aI.Type=1;
+                        aI.Type=(int)newsml.topicType.Topic;
                         aI.MyIndex=actionInfo.Count;
                         newsml.actionInfo actInfo=vocActionInfo(doc,n,aI,attri);
                         actionInfo.Add(actInfo);
@@ -1151,7 +1149,7 @@ namespace newsmlck{
                 aI=new newsml.actionInfo();
                 aI.Scope=newsml.Fullpath(n);
                 aI.Index=topicSets.Count;
-                aI.Type=1;
+                aI.Type=(int)newsml.topicType.Topic;
                 aI.Urn="";
                 aI.Url=tmp;    
                 aI.MyIndex=actionInfo.Count;
@@ -1174,7 +1172,7 @@ namespace newsmlck{
             n_aI.Scope=newsml.Fullpath(n);
             n_aI.Index=aI.Index;
             n_aI.Context="";
-            n_aI.Type=1;
+            n_aI.Type=(int)newsml.topicType.Topic;
             n_aI.Urn=aI.Urn;
             n_aI.Url=aI.Url;
             n_aI.Element=n.LocalName;
@@ -1276,30 +1274,30 @@ namespace newsmlck{
                 // The first Url that is a "#" reference or an existing file is used, and later Url
                 // elements are ignored. The Url must come before DefaultVocabularyFor, or the
                 // entry is marked Error 2.
-                bool tmpFlag=true;
+                bool urlMissing=true;
                 foreach (XmlNode nC in nY.ChildNodes)
                     if (nC.Name=="Urn")
                         cI.Urn=nC.InnerText.ToString();
-                    else if (nC.Name=="Url" && tmpFlag!=false){
+                    else if (nC.Name=="Url" && urlMissing){
                         string cat=nC.InnerText.ToString();
                         string ca="";
                         if (cat.IndexOf("#")==0){
                             cI.Url=cat;
                             cI.Urn=cat;
-                            tmpFlag=false;
+                            urlMissing=false;
                         }
                         else{
                             ca=newsml.pathFinder(baseName,cat);
                             cI.Url=ca;
                             if (System.IO.File.Exists(ca)){
                                 cI.docPublicIdentifier=newsml.PublicIdentifier(cI.Url);
-                                tmpFlag=false;
+                                urlMissing=false;
                             }
                         }
                     }else if (nC.Name=="DefaultVocabularyFor"){   
                         cI.Scheme=newsml.attriValue(nC,"Scheme","");
                         cI.Context=newsml.attriValue(nC,"Context","");
-                        if (tmpFlag) cI.Error=2;
+                        if (urlMissing) cI.Error=2;
                         catalogs.Add(cI);
                 }
                 n++;
@@ -1445,7 +1443,7 @@ namespace newsmlck{
                     aI.Index=ti;
                     flg=true;
                 }
-                aI.Type=1;
+                aI.Type=(int)newsml.topicType.Topic;
                 aI.Urn=cI.Urn;
                 aI.Url=cI.Url;
                 aI.Context=cI.Context;
@@ -1487,8 +1485,8 @@ namespace newsmlck{
         /// </summary>
         public bool ValidateDocument(string filename){
             string tmpSchema="";
-            string tmpSchema2="";
-            bool flgIti=false;
+            string schemaName="";
+            bool noVersion=false;
 
             XmlSchemaCollection xsc=new XmlSchemaCollection();
 
@@ -1500,15 +1498,15 @@ namespace newsmlck{
             else if (version12.Checked) tmpSchema="schemas/NewsML_1.2.xsd";
             else if (intelligent.Checked){
                 tmpSchema=schemaVersion(filename);
-                if (tmpSchema=="") flgIti=true;
+                if (tmpSchema=="") noVersion=true;
             }
-            tmpSchema2=tmpSchema.Replace("schemas/","");
+            schemaName=tmpSchema.Replace("schemas/","");
             
             // In as-is mode, or when no version was recognised, the file is checked against its
             // own DOCTYPE. The reported name is the DTD file name taken from the system id.
-            if (asItIs.Checked || flgIti){
+            if (asItIs.Checked || noVersion){
                 if (asItIs.Checked)
-                    tmpSchema2=validationVersion(filename);
+                    schemaName=validationVersion(filename);
 
                 vReader.ValidationType=ValidationType.DTD;
                 vReader.XmlResolver=new XmlUrlResolver();
@@ -1526,9 +1524,9 @@ namespace newsmlck{
                 vReader.Close(); 
             
                 if (vh.success)
-                    newsml.messageLine(0,"","Validation with '"+tmpSchema2+"' was successful",lv);
+                    newsml.messageLine(0,"","Validation with '"+schemaName+"' was successful",lv);
                 else {
-                    newsml.messageLine(1,"","Validation with '"+tmpSchema2+"' was unsuccessful",lv);
+                    newsml.messageLine(1,"","Validation with '"+schemaName+"' was unsuccessful",lv);
                     for (int i=0;i<vh.errors.Count;i++){
                         newsml.schemaErrors tErr = (newsml.schemaErrors)vh.errors[i];
                         newsml.messageLine(1,tErr.Line,tErr.Message,lv);
@@ -1558,7 +1556,6 @@ namespace newsmlck{
             SaveFileDialog saveCsvDialog=new SaveFileDialog();
             saveCsvDialog.Title="Specify a File Name";
             saveCsvDialog.InitialDirectory=@"";
-            string ttt=saveCsvDialog.InitialDirectory;
             saveCsvDialog.Filter="csv files (*.csv)|*.csv" ;
             saveCsvDialog.FilterIndex = 1;
             saveCsvDialog.RestoreDirectory = true;
@@ -1571,8 +1568,6 @@ namespace newsmlck{
             }else
                 saveCsvDialog.FileName="*.csv";
             if (saveCsvDialog.ShowDialog()==DialogResult.OK){
-                int flIndex=saveCsvDialog.FileNames.Length;
-                System.Array diffFiles=new string[10];
                 System.IO.StreamWriter csvFile=null;
                 try{
                     csvFile=new System.IO.StreamWriter(saveCsvDialog.FileName,false,System.Text.Encoding.Default);
@@ -1662,9 +1657,9 @@ namespace newsmlck{
             if(IsXMLSpyInstalled){
             if (lv.SelectedItems!=null){
                 ListViewItem lItem=lv.SelectedItems[0];
-                string spi=lItem.SubItems[1].Text;
+                string line=lItem.SubItems[1].Text;
                 string index=lItem.SubItems[2].Text;
-                if (spi=="" || index=="") return;
+                if (line=="" || index=="") return;
                 string lArea=lItem.SubItems[4].Text;
                 string scheme=lItem.SubItems[5].Text;
                 string path=lItem.SubItems[7].Text.TrimStart('/'); 
@@ -1678,8 +1673,7 @@ namespace newsmlck{
                 // last path step is that attribute and not an element.
                 if (lArea.IndexOf(" Element")<0) panelNo=panelNo-1;
                 int[] indxs=new int[panelNo];
-                if (spi.Length>0){
-                    int l=System.Convert.ToInt16(spi,10);
+                if (line.Length>0){
 
                     try{
                         XmlDocument doc=new XmlDocument();
@@ -1729,31 +1723,31 @@ namespace newsmlck{
                         }
                         
                     
-                        XMLSpyInterface.XmlSpy xx=new XMLSpyInterface.XmlSpy();
-                        xx.ShowApplication(XMLSpyAppliType,objXMLSpy,false);
-                        object objDocs=xx.Documents(XMLSpyAppliType,objXMLSpy);
-                        Type documentType=System.Type.GetTypeFromHandle(Type.GetTypeHandle(objDocs));
-                        object objDoc=xx.OpenFile(documentType,objDocs,url.Text);
-                        Type objDocType=System.Type.GetTypeFromHandle(System.Type.GetTypeHandle(objDoc));
-                        xx.SwitchViewMode(objDocType,objDoc,0);
-                        object node=xx.RootElement(objDocType,objDoc);
+                        XMLSpyInterface.XmlSpy xmlSpy=new XMLSpyInterface.XmlSpy();
+                        xmlSpy.ShowApplication(XMLSpyAppliType,objXMLSpy,false);
+                        object objDocs=xmlSpy.Documents(XMLSpyAppliType,objXMLSpy);
+                        Type documentType=objDocs.GetType();
+                        object objDoc=xmlSpy.OpenFile(documentType,objDocs,url.Text);
+                        Type objDocType=objDoc.GetType();
+                        xmlSpy.SwitchViewMode(objDocType,objDoc,0);
+                        object node=xmlSpy.RootElement(objDocType,objDoc);
                         // Each step releases the previous COM node before moving on, so only the
                         // current node reference is held.
                         for (int i=0;i<panelNo;i++){
-                                object tmp=xx.XMLSpyDataNode(XMLSpyAppliType,objDocType,node,panels[i],indxs[i]);
+                                object tmp=xmlSpy.XMLSpyDataNode(XMLSpyAppliType,objDocType,node,panels[i],indxs[i]);
                                 Marshal.ReleaseComObject(node);
                                 node=tmp;
                         }
                         object snode=node;
                         if (lArea.IndexOf(" Element")<0){
-                            snode=xx.XMLSpyDataNode(XMLSpyAppliType,objDocType,node,lArea,-1);
+                            snode=xmlSpy.XMLSpyDataNode(XMLSpyAppliType,objDocType,node,lArea,-1);
                         }
-                        object gridV=xx.GridView(XMLSpyAppliType,objDoc);
-                        Type gridVT=System.Type.GetTypeFromHandle(Type.GetTypeHandle(gridV));
-                        xx.SetFocus(gridVT,gridV,snode);
-                        xx.SwitchViewMode(objDocType,objDoc,1);
-                        xx.SetActiveDocument(objDocType,objDoc);
-                        xx.ShowApplication(XMLSpyAppliType,objXMLSpy,true);
+                        object gridV=xmlSpy.GridView(XMLSpyAppliType,objDoc);
+                        Type gridVT=gridV.GetType();
+                        xmlSpy.SetFocus(gridVT,gridV,snode);
+                        xmlSpy.SwitchViewMode(objDocType,objDoc,1);
+                        xmlSpy.SetActiveDocument(objDocType,objDoc);
+                        xmlSpy.ShowApplication(XMLSpyAppliType,objXMLSpy,true);
 
                         Marshal.ReleaseComObject(node);
                         Marshal.ReleaseComObject(snode);
@@ -1858,9 +1852,9 @@ namespace newsmlck{
                     nN=nN.Remove(0,pIndex+1);
                     XmlNodeList nodes=n.SelectNodes(nN);
                     if (nodes.Count>1){
-                        foreach (XmlNode geeN in nodes){
-                            string u=geeN.Attributes["Euid"].Value.ToString();
-                            newsml.insertAttri(doc,geeN,"eindex",(string)"5:Euid:"+u);    
+                        foreach (XmlNode euidNode in nodes){
+                            string u=euidNode.Attributes["Euid"].Value.ToString();
+                            newsml.insertAttri(doc,euidNode,"eindex","5:Euid:"+u);    
                         }
                     }
                 }
@@ -1876,8 +1870,8 @@ namespace newsmlck{
         }
         private void IsValidLangFormat(XmlDocument doc, ArrayList cat,
             ArrayList topicSets,ArrayList actionInfo, newsml.profileSettings ps){
-            string tt=null;
-            string ts=null;
+            string lang=null;
+            string attriName=null;
             NameTable nt = new NameTable();
             XmlNamespaceManager nsmgr = new XmlNamespaceManager(nt);
             XmlNodeList nodes=doc.SelectNodes("(//@xml:lang/..) | (//Language/@FormalName/..)",nsmgr);
@@ -1885,22 +1879,22 @@ namespace newsmlck{
                 if (n.Attributes["xml:lang"]!=null){
                     // The colon is written as "<>" because eindex fields are split on ':'.
                     // emptyIndex turns it back into a colon.
-                    ts="xml<>lang";
-                    tt=n.Attributes["xml:lang"].Value.ToString();
+                    attriName="xml<>lang";
+                    lang=n.Attributes["xml:lang"].Value.ToString();
                 }
                 if (n.Attributes["FormalName"]!=null && n.LocalName=="Language"){
-                    ts="FormalName";
-                    tt=n.Attributes["FormalName"].Value.ToString();
+                    attriName="FormalName";
+                    lang=n.Attributes["FormalName"].Value.ToString();
                 }
-                string[] t=tt.Split('-');
+                string[] t=lang.Split('-');
                     if (ps.LanguageRFC3066){
                         if (t.Length==2)
                             if (!IsValidTopic((ArrayList)topicSets[0],t[0]) ||
                                 !IsValidTopic((ArrayList)topicSets[1],t[1])){
-                                newsml.insertAttri(doc,n,"eindex",(string)"111:"+ts+":"+tt);
-                                rearrangeIndex(doc,n,ts);
+                                newsml.insertAttri(doc,n,"eindex","111:"+attriName+":"+lang);
+                                rearrangeIndex(doc,n,attriName);
                             }
-                    }else rearrangeIndex(doc,n,ts);
+                    }else rearrangeIndex(doc,n,attriName);
             }
         }
         /// <summary>
@@ -1914,7 +1908,7 @@ namespace newsmlck{
                     string newIndex="";
                     string[] aIArray=aindex.Split(',');
                     for (int i=0;i<aIArray.Length;i++){
-                        newsml.actionInfo test=(newsml.actionInfo)actionInfo[(int)Convert.ToInt16(aIArray[i],10)];
+                        newsml.actionInfo test=(newsml.actionInfo)actionInfo[Convert.ToInt16(aIArray[i],10)];
                         if (test.Attribute!=attriName)
                             newIndex=newIndex+','+aIArray[i];
                     }
@@ -1941,12 +1935,12 @@ namespace newsmlck{
         /// </summary>
         private void closing_process(object sender, System.ComponentModel.CancelEventArgs e) {
             if (objXMLSpy!=null){
-                XMLSpyInterface.XmlSpy xx=new XMLSpyInterface.XmlSpy();
+                XMLSpyInterface.XmlSpy xmlSpy=new XMLSpyInterface.XmlSpy();
                 MessageBox.Show("\n" +
                                 "  Exiting XMLSPY, please save documents, if desired." +
                                 "  ","Format Checker for NewsML");
                 try{
-                    xx.Quit(XMLSpyAppliType,objXMLSpy);
+                    xmlSpy.Quit(XMLSpyAppliType,objXMLSpy);
                 }catch{}
 
             }
@@ -2002,19 +1996,17 @@ namespace newsmlck{
             foreach (XmlNode n in nodes){
                 string attri=n.LocalName;
                 string aIndex=n.Attributes["eindex"].Value.ToString();
-                string[] eX=aIndex.Split(',');
-                foreach (string t in eX){
-                    string p=t.ToString();
-                    string[] bX=p.Split(':');
+                string[] entries=aIndex.Split(',');
+                foreach (string t in entries){
+                    string[] fields=t.Split(':');
                     checkerLib.newsml.actionInfo allAI=new checkerLib.newsml.actionInfo();
                     allAI.Type=3;
                     allAI.Index=aI.Count;
                     allAI.MyIndex=aI.Count;
-                    string s=bX[0].ToString();
-                    int number=Convert.ToInt16(s,10);
-                    string attriN=bX[1].ToString();
+                    int number=Convert.ToInt16(fields[0],10);
+                    string attriN=fields[1];
                     attriN=attriN.Replace("<>",":");
-                    string attriV=bX[2].ToString();
+                    string attriV=fields[2];
                     attriV=attriV.Replace("<>",":");
                     if (number<100) allAI.Type=4;
                     newsml.eindexValue(doc,n,allAI,attriN,attriV,number,aI);
