@@ -445,6 +445,8 @@ namespace checkerLib
 						string[] st = aindex.Split(',');
 						for( int i = 0 ; i<st.Length; i++ )
 						{
+							if( st[i] == "" )
+								continue;
 							int index = Convert.ToInt16(st[i],10);
 							actionInfo aI = (actionInfo)AI[index];
 

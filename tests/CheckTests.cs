@@ -33,6 +33,20 @@ public class CheckTests {
     }
 
     [Fact]
+    public void ControlledAttributesAreCheckedPastAnUnresolvedFormalName() {
+        var form = Ui.Start("strict");
+        var error = Ui.AnswerMessage("OK");
+        string[] rows = Ui.Check(form, Path.Combine(Ui.Folder(), "controlled.xml"), "version12");
+        error.Stop();
+        form.Close();
+
+        Assert.Contains("Error|25|Attribute is not controlled.|HowPresent", rows);
+        Assert.Contains("Warning|29|No matching default vocabulary for FormalName.|FormalName|Words", rows);
+        Assert.Contains("Warning|29|Attribute is not controlled.|Value", rows);
+        Assert.Equal("Total: 9", Ui.Get<Label>(form, "rTotal").Text);
+    }
+
+    [Fact]
     public void ClickingARowFindsNoEditorUnderMono() {
         var installed = typeof(newsmlck.newsmlck).GetField("IsXMLSpyInstalled", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
         installed.SetValue(null, true);

@@ -69,7 +69,7 @@ static class Ui {
     /// Acts once on the first shown form that fits, from a timer that ticks inside the modal
     /// loop of whatever dialog the test opens next.
     /// </summary>
-    public static void Answer(Func<Form, bool> fits, Action<Form> act) {
+    public static Timer Answer(Func<Form, bool> fits, Action<Form> act) {
         var timer = new Timer { Interval = 100 };
         timer.Tick += delegate {
             foreach (Form f in new ArrayList(Application.OpenForms))
@@ -80,10 +80,11 @@ static class Ui {
                 }
         };
         timer.Start();
+        return timer;
     }
 
-    public static void AnswerMessage(string button) {
-        Answer(f => f.GetType().Name == "MessageBoxForm", f => Find<Button>(f, button).PerformClick());
+    public static Timer AnswerMessage(string button) {
+        return Answer(f => f.GetType().Name == "MessageBoxForm", f => Find<Button>(f, button).PerformClick());
     }
 
     /// <summary>Types the file name into the next file dialog and confirms it.</summary>
